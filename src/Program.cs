@@ -62,6 +62,7 @@ namespace ConsoleApplication4
             FileStream outfs = File.Create("CPB_ALL.hex");
             // The whole 12 MB buffer is written, whatever the input sizes.
             outfs.Write(outbuf, 0, outbuf.Length);
+            outfs.Close();
 
             Console.WriteLine("hex merge complete");
 
